@@ -1,0 +1,49 @@
+using UnityEngine;
+
+public class CameraRaycastingForObjectChecking : MonoBehaviour
+{
+
+	Ray ray;
+	RaycastHit cameraHit;
+	Material[] array;
+	Material[] array1;
+	float distance;
+	GameObject lastHit;
+	// Use this for initialization
+	void Start ()
+	{
+	
+	}
+	
+	// Update is called once per frame
+	void Update ()
+	{
+		ray = Camera.main.ViewportPointToRay (new Vector3 (0.5f, 0.5f, 0));
+		if (Physics.Raycast (ray, out cameraHit)) {
+			if (cameraHit.transform.gameObject.tag != "Scene") {
+				if (gameObject.tag == "Props") {
+					lastHit = cameraHit.transform.gameObject;
+					distance = Vector3.Distance (Camera.main.transform.position, cameraHit.point);
+					if (distance < 80.0f) {
+						if (cameraHit.transform.gameObject.renderer) {
+							array = cameraHit.transform.gameObject.renderer.materials;
+						}
+						for (int i = 0; i < array.Length; i++) {
+							array [i].color = new Color (0, 0, 0, 0.2f);
+						}
+					}
+				}
+			}
+		}
+		if (lastHit) {
+			distance = Vector3.Distance (Camera.main.transform.position, lastHit.transform.position);
+			if (distance > 40.0f) {
+				array1 = lastHit.transform.gameObject.renderer.materials;
+				for (int i = 0; i < array1.Length; i++) {
+					array1 [i].color = new Color (0, 0, 0, 1);
+				}
+			}
+		}
+	       
+	}
+}

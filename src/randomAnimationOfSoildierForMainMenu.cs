@@ -1,0 +1,27 @@
+using UnityEngine;
+
+public class randomAnimationOfSoildierForMainMenu : MonoBehaviour {
+  public AnimationClip[] clip;
+  private float timer = 5;
+  int i = 0;
+	// Use this for initialization
+	void Start () {
+       timer = 5;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+        timer -= Time.deltaTime;
+        if(timer < 0)
+        {
+            timer = 5;
+            i++;
+            if(i == 24)
+            {
+                i = 0;
+            }
+        }
+        animation.clip = clip[i];
+         animation.Play();
+	}
+}
