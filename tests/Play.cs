@@ -1,0 +1,24 @@
+// Shared steps of the tests: a fresh start of the game through the example, typed lines, and a look at the scene.
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior (DisableTestParallelization = true)]
+
+public abstract class Play
+{
+	protected string Screen;
+
+	protected Play () => Screen = Game.Start ();
+
+	/// <summary>Types the lines into the example; no script may have thrown.</summary>
+	protected string Type (params string[] lines)
+	{
+		Screen = string.Concat (lines.Select (Game.Do));
+		Assert.DoesNotContain ("Exception", Screen);
+		return Screen;
+	}
+
+	protected static T Get<T> (string name) where T : class => GameObject.Find (name).GetComponent<T> ();
+	protected static GameObject Find (string name) => GameObject.Find (name);
+}
