@@ -161,13 +161,14 @@ public static class Levels
 	static void Tank (int n)
 	{
 		var enemies = O ("Enemies", null, Z);
-		Hud (new[] { enemies });
+		var map = O ("Map", null, Z);
+		Hud (new[] { map });
 		if (n == 1)
 			ui.AddComponent (new Level2UI ());
 		O ("Fire", ui, Z, new UISprite (), new UIButton ());
 		foreach (var b in new[] { "TowerLeft", "TowerRight", "TurnLeft", "TurnRight" })
 			O (b, ui, Z, new UIButton ());
-		Ground (null);
+		Ground (map);
 
 		var tank = Tag (O ("PlayerTank", null, V (0, 1, 0)), "PlayerTank");
 		O ("AI", tank, Z, new AIRig ());
@@ -178,7 +179,7 @@ public static class Levels
 		var smoke = Host.Prefab (O ("CannonSmoke", null, Z, new DestroyScript { time = 1.5f }));
 		cannon.AddComponent (new Cannon { CannonObject = cannon, Particles = smoke, Explosion = smoke,
 			rocket = Host.Prefab (O ("Rocket", null, Z, new Renderer (), new MyRocketMove ())) });
-		tank.AddComponent (new TempScript { TowerAndCannon = tower, OnlyCannon = cannon, distanceCheck = 150,
+		tank.AddComponent (new TempScript { TowerAndCannon = tower, OnlyCannon = cannon, distanceCheck = 100,
 			LaunchingPoint = Points (tank, "Launcher1", "Launcher2", "Launcher3", "Launcher4"),
 			FastRocket = Host.Prefab (Tag (O ("FastRocket", null, Z, Box (0.5f, 0.5f, 0.5f), new Renderer (), new PlayerFastRockets ()), "PlayerBullet")) });
 		O ("Controls", ui, Z, new PlayerRotation { player = tank });
@@ -186,8 +187,8 @@ public static class Levels
 
 		O ("LevelStart", null, Z, new AudioSource { clip = Clip ("Music", 120) }, new BigWait { allGameObjects = new[] { enemies },
 			Joystick = joystick.GetComponent<VCAnalogJoystickNgui> (), playerHealth = health });
-		Searchlight (null, Marine ("AlertSoldier", null, Z), Lamp ("Projector1"));
-		O ("CompletionPoint", null, V (0, 2, 400), Box (20, 4, 20, true), new MissionDestination { mapSystem = new[] { enemies }, UICamera = ui, Joystick = joystick });
+		Searchlight (map, Marine ("AlertSoldier", null, Z), Lamp ("Projector1"));
+		O ("CompletionPoint", map, V (0, 2, 400), Box (20, 4, 20, true), new MissionDestination { mapSystem = new[] { map }, UICamera = ui, Joystick = joystick });
 		if (n == 1) {
 			Marine ("Enemy1", enemies, V (0, 1, 60));
 			Marine ("Enemy2", enemies, V (60, 1, 120));
@@ -195,7 +196,7 @@ public static class Levels
 			O ("AI", jeep, Z, new AIRig ());
 			jeep.AddComponent (new VehicleSystem { VehicleGun = O ("VehicleGun", jeep, V (0, 1, 0)).transform, MuzzleFlash = flash, bullet = enemyBullet,
 				MuzzlePoint = O ("MuzzlePoint", jeep, V (0, 1, 3)) });
-			O ("EnemySpawner", null, Z, new RisingHellWithTankScriptForEnemyInstansiation { SpecialEnemy = Host.Prefab (EnemyTank ("SpecialEnemy", null, Z, tank, smoke)),
+			O ("EnemySpawner", map, Z, new RisingHellWithTankScriptForEnemyInstansiation { SpecialEnemy = Host.Prefab (EnemyTank ("SpecialEnemy", null, Z, tank, smoke)),
 				SpecialEnemyPosition = O ("SpecialEnemyPosition", null, V (-100, 1, 300)).transform });
 		} else {
 			EnemyTank ("EnemyTank1", enemies, V (0, 1, 60), tank, smoke);

@@ -6,18 +6,19 @@ public class UIWidget : MonoBehaviour
 {
 	public float alpha = 1;
 	public int depth;
+	protected string Look => $"{(enabled ? "" : " off")}{(alpha == 1 ? "" : $" alpha {alpha}")}{(depth == 0 ? "" : $" depth {depth}")}";
 }
 
 public class UISprite : UIWidget
 {
 	public string spriteName;
-	internal override string State => $"sprite{(spriteName == null ? "" : $" '{spriteName}'")}{(enabled ? "" : " off")} alpha {alpha} depth {depth}";
+	internal override string State => $"sprite{(spriteName == null ? "" : $" '{spriteName}'")}{Look}";
 }
 
 public class UILabel : UIWidget
 {
 	public string text;
-	internal override string State => $"label '{text}'{(enabled ? "" : " off")} alpha {alpha}";
+	internal override string State => $"label '{text}'{Look}";
 }
 
 public class UIButton : MonoBehaviour

@@ -19,6 +19,7 @@ public abstract class Play
 		return Screen;
 	}
 
-	protected static T Get<T> (string name) where T : class => GameObject.Find (name).GetComponent<T> ();
-	protected static GameObject Find (string name) => GameObject.Find (name);
+	protected static T Get<T> (string name) where T : class => Find (name).GetComponent<T> ();
+	/// <summary>A scene object by name, shown or hidden.</summary>
+	protected static GameObject Find (string name) => Host.Scene.FirstOrDefault (g => g.name == name);
 }

@@ -49,6 +49,8 @@ namespace UnityEngine
 			Application.loadedLevel = n;
 			levelToLoad = -1;
 			BuildLevel (n);
+			foreach (var g in Active ())
+				Awake (g);
 		}
 
 		/// <summary>Host side: keeps an object and its children out of the scene, as a prefab.</summary>
