@@ -190,7 +190,7 @@ public static class Levels
 		Searchlight (map, Marine ("AlertSoldier", null, Z), Lamp ("Projector1"));
 		O ("CompletionPoint", map, V (0, 2, 400), Box (20, 4, 20, true), new MissionDestination { mapSystem = new[] { map }, UICamera = ui, Joystick = joystick });
 		if (n == 1) {
-			Marine ("Enemy1", enemies, V (0, 1, 60));
+			Marine ("Enemy1", enemies, V (20, 1, 60));
 			Marine ("Enemy2", enemies, V (60, 1, 120));
 			var jeep = Tag (O ("Jeep", enemies, V (-80, 1, 80), Box (3, 2, 5), new AudioSource { clip = Clip ("Gun", 0.2f) }), "Enemy");
 			O ("AI", jeep, Z, new AIRig ());

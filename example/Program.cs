@@ -104,8 +104,7 @@ Joystick Joystick UICamera ButtonPressed ButtonReleased";
 	static string Screen ()
 	{
 		var now = Host.Scene.Where (g => !g.transform.parent || g.transform.parent.gameObject.activeInHierarchy)
-			.ToDictionary (g => g, Host.Describe).Where (d => !d.Key.transform.parent || d.Value.Contains (','))
-			.ToDictionary (d => d.Key, d => d.Value);
+			.ToDictionary (g => g, Host.Describe).Where (d => d.Value != null).ToDictionary (d => d.Key, d => d.Value);
 		var text = new StringBuilder ();
 		bool newLevel = shown.Count > 0 && shown.Keys.All (g => !g);
 		if (newLevel)

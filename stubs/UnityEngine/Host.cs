@@ -157,14 +157,17 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>What the example shows of an object: name, place, heading and its components' visible state.</summary>
+		/// <summary>What the example shows of an object: name, place, heading and its components' visible state;
+		/// null for a child that shows nothing of its own.</summary>
 		public static string Describe (GameObject g)
 		{
 			if (!g.activeSelf)
 				return g.name + ", hidden";
+			var states = g.components.Select (c => c.State).Where (s => s != null).ToList ();
+			if (states.Count == 0 && g.transform.parent)
+				return null;
 			var yaw = g.transform.rotation.yaw;
-			return string.Join (", ", g.components.Select (c => c.State).Where (s => s != null)
-				.Prepend ($"{g.name}{(g.transform.position == Vector3.zero ? "" : " at " + g.transform.position)}{(Math.Abs (yaw) > 0.5f ? $" facing {yaw:0}°" : "")}"));
+			return string.Join (", ", states.Prepend ($"{g.name}{(g.transform.position == Vector3.zero ? "" : " at " + g.transform.position)}{(Math.Abs (yaw) > 0.5f ? $" facing {yaw:0}°" : "")}"));
 		}
 
 		internal static void Say (string line)
@@ -203,7 +206,7 @@ namespace UnityEngine
 			for (int i = 0; i < colliders.Count; i++)
 				for (int j = i + 1; j < colliders.Count; j++) {
 					Collider a = colliders [i], b = colliders [j];
-					if (a.transform.root == b.transform.root || !a.Overlaps (b))
+					if (a.transform.Within (b.transform) || b.transform.Within (a.transform) || !a.Overlaps (b))
 						continue;
 					now.Add ((a, b));
 					if (touching.Contains ((a, b)))

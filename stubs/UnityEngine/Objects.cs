@@ -149,7 +149,7 @@ namespace UnityEngine
 			}
 		}
 
-		public Transform root => parent ? parent.root : this;
+		internal bool Within (Transform t) => this == t || parent && parent.Within (t);
 		public int childCount => children.Count;
 		public Transform GetChild (int index) => children [index];
 
