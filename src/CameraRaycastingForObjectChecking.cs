@@ -21,7 +21,7 @@ public class CameraRaycastingForObjectChecking : MonoBehaviour
 		ray = Camera.main.ViewportPointToRay (new Vector3 (0.5f, 0.5f, 0));
 		if (Physics.Raycast (ray, out cameraHit)) {
 			if (cameraHit.transform.gameObject.tag != "Scene") {
-				if (gameObject.tag == "Props") {
+				if (cameraHit.transform.gameObject.tag == "Props") {
 					lastHit = cameraHit.transform.gameObject;
 					distance = Vector3.Distance (Camera.main.transform.position, cameraHit.point);
 					if (distance < 80.0f) {
