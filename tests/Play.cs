@@ -26,9 +26,11 @@ public abstract class Play
 	protected static void Place (string name, float x, float y, float z) => Find (name).transform.position = new Vector3 (x, y, z);
 
 	/// <summary>Where an object faces, in degrees about Y.</summary>
-	protected static double Heading (string name)
+	protected static double Heading (string name) => Heading (Find (name).transform);
+
+	protected static double Heading (Transform t)
 	{
-		var f = Find (name).transform.forward;
+		var f = t.forward;
 		return Math.Atan2 (f.x, f.z) * 180 / Math.PI;
 	}
 
