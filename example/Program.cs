@@ -63,25 +63,32 @@ Joystick Joystick UICamera ButtonPressed ButtonReleased";
 	/// <summary>Does one typed line and tells what changed.</summary>
 	public static string Do (string line)
 	{
+		const string usage = "type: tap X Y | click NAME | hold NAME | release NAME | key Escape | wait S\n";
 		var w = line.Split (' ', StringSplitOptions.RemoveEmptyEntries);
+		if (w.Length != (w.FirstOrDefault () == "tap" ? 3 : 2))
+			return usage;
 		string said = null;
-		switch (w.FirstOrDefault ()) {
-		case "tap":
-			Host.Tap (float.Parse (w [1]), float.Parse (w [2]));
-			break;
-		case "click":
-		case "hold":
-		case "release":
-			said = Press (w [1], w [0] == "release" ? 4 : 3);
-			break;
-		case "key":
-			Host.Key (Enum.Parse<KeyCode> (w [1]));
-			break;
-		case "wait":
-			Host.Run (float.Parse (w [1]));
-			break;
-		default:
-			return "type: tap X Y | click NAME | hold NAME | release NAME | key Escape | wait S\n";
+		try {
+			switch (w [0]) {
+			case "tap":
+				Host.Tap (float.Parse (w [1]), float.Parse (w [2]));
+				break;
+			case "click":
+			case "hold":
+			case "release":
+				said = Press (w [1], w [0] == "release" ? 4 : 3);
+				break;
+			case "key":
+				Host.Key (Enum.Parse<KeyCode> (w [1]));
+				break;
+			case "wait":
+				Host.Run (float.Parse (w [1]));
+				break;
+			default:
+				return usage;
+			}
+		} catch (Exception e) when (e is FormatException || e is ArgumentException) {
+			return usage;
 		}
 		return said ?? Screen ();
 	}

@@ -158,13 +158,13 @@ namespace UnityEngine
 		}
 
 		/// <summary>What the example shows of an object: name, place, heading and its components' visible state;
-		/// null for a child that shows nothing of its own.</summary>
+		/// null for a child that is only a point (a transform and nothing else).</summary>
 		public static string Describe (GameObject g)
 		{
 			if (!g.activeSelf)
 				return g.name + ", hidden";
 			var states = g.components.Select (c => c.State).Where (s => s != null).ToList ();
-			if (states.Count == 0 && g.transform.parent)
+			if (g.components.Count == 1 && g.transform.parent)
 				return null;
 			var yaw = g.transform.rotation.yaw;
 			return string.Join (", ", states.Prepend ($"{g.name}{(g.transform.position == Vector3.zero ? "" : " at " + g.transform.position)}{(Math.Abs (yaw) > 0.5f ? $" facing {yaw:0}°" : "")}"));
