@@ -113,7 +113,7 @@ public static class Levels
 		var map = O ("Map", null, Z);
 		map.SetActive (false);
 		Hud (new[] { map });
-		var info = O ("InformationLabel", ui, Z, new UILabel { text = "Reach the tank" }, new TweenPosition ());
+		var info = O ("InformationLabel", ui, Z, new UILabel { text = "Reach the tank" }, new TweenPosition ()).GetComponent<UILabel> ();
 		O ("SkipButton", ui, Z, new UISprite (), new TweenScale (), new UIButton ());
 		var menu = O ("MainMenuPanel", ui, Z, new UISprite (), new TweenScale (), new TweenPosition (), new TweenRotation (), new MainMenuUI ());
 		var subMenu = O ("SubMainMenuPanel", menu, Z, new TweenScale ());
@@ -127,7 +127,7 @@ public static class Levels
 		O ("Level3", levelsSub, Z, new UIButton ());
 		var hud = new[] { O ("Minimap", ui, Z, new UISprite ()), O ("KillCounter", ui, Z, new UISprite ()) };
 		O ("MenuSoldier", null, V (0, 50, -80), new Animation (), new randomAnimationOfSoildierForMainMenu {
-			clip = Enumerable.Range (1, 24).Select (i => new AnimationClip { name = "Pose" + i, length = 2 }).ToArray () });
+			clip = Enumerable.Range (1, 24).Select (i => Anim ("Pose" + i, 2)).ToArray () });
 		O ("Sound", null, Z, new AudioSource { clip = Clip ("MenuTheme", 60) }).audio.Play ();
 
 		Ground (map);
@@ -145,14 +145,14 @@ public static class Levels
 		Tag (O ("Bridge", map, V (-60, 70, 0), Box (20, 40, 20), new Renderer ()), "Props");
 		Tag (O ("Rock", map, V (60, 2, -60), Box (10, 4, 10), new Renderer ()), "Props");
 		O ("CompletionPoint", map, V (0, 2, 400), Box (20, 4, 20, true), new AudioSource { clip = Clip ("Victory", 3) },
-			new MissionDestination { mapSystem = new[] { map }, UIObjects = hud, UICamera = ui, informationLabel = info.GetComponent<UILabel> (), Joystick = joystick });
+			new MissionDestination { mapSystem = new[] { map }, UIObjects = hud, UICamera = ui, informationLabel = info, Joystick = joystick });
 
 		MainCamera (player, false, new CameraRaycastingForObjectChecking { enabled = false });
 		O ("IntroCamera", null, V (0, 50, -100), new Camera (), new AudioSource { clip = Clip ("Intro", 20) }, new Animation { clip = Anim ("IntroFlight", 20) },
 			new GrayscaleEffect { textureRamp = new Texture { name = "GrayRamp" }, rampOffset = 0.1f },
 			new ColorCorrectionEffect { textureRamp = new Texture { name = "ColorRamp" } }, new EdgeDetectEffect (),
 			new AnimatonCamera { audios = new[] { Clip ("Briefing1", 4), Clip ("Briefing2", 4), Clip ("Briefing3", 4) }, mapSystem = new[] { map },
-				UIObjects = hud, Joystick = joystick, informationLabel = info.GetComponent<UILabel> (), mainMenuPanel = menu,
+				UIObjects = hud, Joystick = joystick, informationLabel = info, mainMenuPanel = menu,
 				submainMenupanel = subMenu, levelPanel = levels, levelSubPanel = levelsSub, level1 = level1.GetComponent<UIButton> () });
 	}
 
@@ -177,7 +177,7 @@ public static class Levels
 		var cannon = O ("Cannon", tower, V (0, 0, 1), new Animation ());
 		O ("MuzzleFlashPointCannon", cannon, V (0, 0, 3));
 		var smoke = Host.Prefab (O ("CannonSmoke", null, Z, new DestroyScript { time = 1.5f }));
-		cannon.AddComponent (new Cannon { CannonObject = cannon, Particles = smoke, Explosion = smoke,
+		cannon.AddComponent (new Cannon { CannonObject = cannon, Particles = smoke,
 			rocket = Host.Prefab (O ("Rocket", null, Z, new Renderer (), new MyRocketMove ())) });
 		tank.AddComponent (new TempScript { TowerAndCannon = tower, OnlyCannon = cannon, distanceCheck = 100,
 			LaunchingPoint = Points (tank, "Launcher1", "Launcher2", "Launcher3", "Launcher4"),

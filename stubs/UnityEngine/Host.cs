@@ -34,7 +34,8 @@ namespace UnityEngine
 		/// <summary>Starts a new run: no objects, time running, no saved progress.</summary>
 		public static void Reset ()
 		{
-			objects.Clear (); routines.Clear (); doomed.Clear (); touching.Clear (); Log.Clear ();
+			Clear ();
+			Log.Clear ();
 			PlayerPrefs.values.Clear ();
 			Time.timeScale = 1;
 			QuitRequested = false;
@@ -43,14 +44,18 @@ namespace UnityEngine
 		/// <summary>Ends the scene and builds level n, as Application.LoadLevel does at the end of a frame.</summary>
 		public static void Load (int n)
 		{
-			foreach (var g in objects)
-				g.destroyed = true;
-			objects.Clear (); routines.Clear (); doomed.Clear (); touching.Clear ();
+			Clear ();
 			Application.loadedLevel = n;
 			levelToLoad = -1;
 			BuildLevel (n);
-			foreach (var g in Active ())
-				Awake (g);
+			WakeAll ();
+		}
+
+		static void Clear ()
+		{
+			foreach (var g in objects)
+				g.destroyed = true;
+			objects.Clear (); routines.Clear (); doomed.Clear (); touching.Clear ();
 		}
 
 		/// <summary>Host side: keeps an object and its children out of the scene, as a prefab.</summary>
@@ -68,9 +73,8 @@ namespace UnityEngine
 			Time.deltaTime = seconds * Time.timeScale;
 			now += Time.deltaTime;
 			frame++;
-			foreach (var g in Active ())
-				Awake (g);
-			var live = Behaviours ();
+			WakeAll ();
+			var live = Active ().SelectMany (g => g.GetComponents<MonoBehaviour> ()).ToList ();
 			foreach (var b in live.Where (b => !b.started && b.enabled)) {
 				b.started = true;
 				Call (b, "Start");
@@ -124,7 +128,11 @@ namespace UnityEngine
 			Step (1 / 30f);
 		}
 
-		static List<MonoBehaviour> Behaviours () => Active ().SelectMany (g => g.GetComponents<MonoBehaviour> ()).ToList ();
+		static void WakeAll ()
+		{
+			foreach (var g in Active ())
+				Awake (g);
+		}
 
 		internal static void Awake (GameObject g)
 		{

@@ -150,7 +150,6 @@ namespace UnityEngine
 		}
 
 		internal bool Within (Transform t) => this == t || parent && parent.Within (t);
-		public int childCount => children.Count;
 		public Transform GetChild (int index) => children [index];
 
 		public Vector3 position {

@@ -10,10 +10,9 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float deltaTime, timeScale = 1, fixedDeltaTime = 0.02f;
-		public static float time => (float)Host.now;
 	}
 
-	public enum KeyCode { None, Escape, Space, Return }
+	public enum KeyCode { Escape }
 
 	public static class Input
 	{
@@ -62,7 +61,7 @@ namespace UnityEngine
 	public class ExecuteInEditMode : Attribute { }
 	public class AddComponentMenu : Attribute { public AddComponentMenu (string menuName) { } }
 	public class NavMeshAgent : Behaviour { }
-	public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
+	public enum PrimitiveType { Sphere }
 
 	public class AudioClip : Object { public float length; }
 	public class AnimationClip : Object { public float length; }
