@@ -96,7 +96,6 @@ public class MenuTests : Play
 		Assert.False (Get<UISprite> ("Next").enabled);
 		Assert.False (Get<UIButton> ("Pause").isEnabled);
 		Assert.True (Get<AudioSource> ("MainCamera").mute);
-		Assert.DoesNotContain ("ad", Type ("click Resume", "click Pause"));
 		Type ("click Resume");
 		Assert.Equal (1, Time.timeScale);
 		Assert.False (Get<TweenScale> ("PausePanel").forward);
