@@ -25,8 +25,8 @@ namespace UnityEngine
 		public bool isTrigger;
 		public bool enabled = true;
 
-		bool Holds (Vector3 p, float margin) =>
-			Enumerable.Range (0, 3).All (i => Math.Abs (p [i] - transform.position [i]) < size [i] / 2 + margin);
+		bool Holds (Vector3 p) =>
+			Enumerable.Range (0, 3).All (i => Math.Abs (p [i] - transform.position [i]) < size [i] / 2 + 1e-4f);
 
 		internal bool Overlaps (Collider other) =>
 			Enumerable.Range (0, 3).All (i => Math.Abs (other.transform.position [i] - transform.position [i]) < (size [i] + other.size [i]) / 2);
@@ -34,7 +34,7 @@ namespace UnityEngine
 		/// <summary>Where along the ray it enters the box, or null.</summary>
 		internal float? Entry (Ray ray)
 		{
-			if (Holds (ray.origin, 1e-4f))
+			if (Holds (ray.origin))
 				return null;
 			float near = 0, far = float.MaxValue;
 			for (int i = 0; i < 3; i++) {
