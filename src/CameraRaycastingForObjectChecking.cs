@@ -27,9 +27,9 @@ public class CameraRaycastingForObjectChecking : MonoBehaviour
 					if (distance < 80.0f) {
 						if (cameraHit.transform.gameObject.renderer) {
 							array = cameraHit.transform.gameObject.renderer.materials;
-						}
-						for (int i = 0; i < array.Length; i++) {
-							array [i].color = new Color (0, 0, 0, 0.2f);
+							for (int i = 0; i < array.Length; i++) {
+								array [i].color = new Color (0, 0, 0, 0.2f);
+							}
 						}
 					}
 				}
@@ -37,7 +37,7 @@ public class CameraRaycastingForObjectChecking : MonoBehaviour
 		}
 		if (lastHit) {
 			distance = Vector3.Distance (Camera.main.transform.position, lastHit.transform.position);
-			if (distance > 40.0f) {
+			if (distance > 40.0f && lastHit.renderer) {
 				array1 = lastHit.transform.gameObject.renderer.materials;
 				for (int i = 0; i < array1.Length; i++) {
 					array1 [i].color = new Color (0, 0, 0, 1);

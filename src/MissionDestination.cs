@@ -49,7 +49,7 @@ public class MissionDestination : MonoBehaviour
 				StartCoroutine (OnDestinationReachedWithoutKillingEnimes ());
 			}
 		}
-		if (Application.loadedLevel == 1 && enemyKilled > 7) {
+		if (Application.loadedLevel == 1 && collide.gameObject.tag == "Player" && enemyKilled > 7) {
 			level2DestinationReached ();
 			if (PlayerPrefs.GetInt ("Levels") < 2) {
 				PlayerPrefs.SetInt ("Levels", 2);

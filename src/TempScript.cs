@@ -66,6 +66,11 @@ public class TempScript : MonoBehaviour {
             firingRockets();
         }
 
+        if (isFireHitClicked && !FireHit.transform)     //the target is destroyed
+        {
+            isFireHitClicked = false;
+        }
+
         if(isFireHitClicked)
         {
             if (FireHit.transform.tag != "Scene")          //seems when you click on player and move the tank, the turret by default fires at the player so this boolean is to be kept false if player is clicked on

@@ -164,6 +164,14 @@ public class SoldierTests : Play
 		Place ("PlayerSolidier", 60, 1, -60);
 		Type ("wait 0.1");
 		Assert.Equal (1, Get<Renderer> ("Rock").materials [0].color.a);
+		var bare = new GameObject ("BareProp") { tag = "Props" };
+		bare.AddComponent (new Collider { size = new Vector3 (10, 40, 10) });
+		bare.transform.position = new Vector3 (-200, 70, 0);
+		Place ("PlayerSolidier", -200, 1, 0);
+		Type ("wait 0.1");
+		Assert.Equal (1, Get<Renderer> ("Bridge").materials [0].color.a);
+		Place ("PlayerSolidier", 0, 1, 0);
+		Type ("wait 0.1");
 	}
 
 	[Fact]

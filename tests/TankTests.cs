@@ -46,6 +46,9 @@ public class TankTests : Play
 		Type ("wait 0.5");
 		Assert.Equal (2, Count ("Rocket(Clone)"));
 		Assert.Equal (18.4, Heading ("CannonTower"), 0);
+		Object.Destroy (Find ("Enemy1"));
+		Type ("wait 0.1", "tap 470 270", "wait 0.5");
+		Assert.Equal (new Vector3 (70, 0, 30), Memory ("PlayerTank").GetItem<Vector3> ("Position"));
 	}
 
 	[Fact]
@@ -127,6 +130,17 @@ public class TankTests : Play
 		Type ("wait 2");
 		Assert.Equal (-149, Heading (Find ("EnemyTank2").transform.GetChild (1)), 0);
 		Assert.Equal (new Vector3 (-250, 1, -250), Memory ("EnemyTank2").GetItem<Vector3> ("EnemyTankPosition"));
+	}
+
+	[Fact]
+	public void OnlyThePlayerEndsTheFirstTankMissionAtTheDestination ()
+	{
+		Level (1);
+		Get<MissionDestination> ("CompletionPoint").enemyKilled = 8;
+		Place ("Enemy1", 0, 1, 400);
+		Type ("wait 0.1");
+		Assert.Equal (1, PlayerPrefs.GetInt ("Levels"));
+		Assert.True (Find ("Map").activeSelf);
 	}
 
 	[Theory]
