@@ -52,7 +52,7 @@ public class AnimatonCamera : MonoBehaviour
 			informationLabel.alpha = 0;
 			Joystick.SetActive (false);
 			informationLabel.alpha = 0;
-			mainMenuButtonIsPressed = false;
+			restartButtonIsPressed = false;
 			GetComponent<AudioSource>().mute = true;
 			mainMenuButtonIsPressed = false;
 			for (int i = 0; i < UIObjects.Length; i++) {

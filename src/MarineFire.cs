@@ -66,7 +66,7 @@ public class MarineFire : MonoBehaviour
 			ray.origin = CheckRaycastPoint.transform.position;
 			ray.direction = CheckRaycastPoint.transform.forward;
 			if (Physics.Raycast (ray, out hit)) {
-				Debug.DrawRay (ray.origin, hit.point);
+				Debug.DrawRay (ray.origin, hit.point - ray.origin);
 				if (hit.transform.gameObject.tag == "Player") {
 					GetComponent<AudioSource>().PlayOneShot(fireClip);
 					Instantiate (Muzzle, FiringPosition.transform.position, FiringPosition.transform.rotation);

@@ -26,6 +26,7 @@ public class MissionDestination : MonoBehaviour
 			if (PlayerPrefs.GetInt ("Levels") < 3) {
 				PlayerPrefs.SetInt ("Levels", 3);
 			}
+			enabled = false;
 		}
 	}
 

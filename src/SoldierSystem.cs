@@ -102,7 +102,7 @@ public class SoldierSystem : MonoBehaviour {
         }
         if (CountClicks >= 1 && CountClicks < 3)
         {
-            timeCount += Time.fixedDeltaTime;
+            timeCount += Time.unscaledDeltaTime;
             if (CountClicks == 2)
             {
                 if (timeCount - timerLimit < 0)

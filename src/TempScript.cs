@@ -88,7 +88,7 @@ public class TempScript : MonoBehaviour {
             lookAt.x = 0;
             lookAt.z = 0;
             TowerAndCannon.transform.rotation = Quaternion.Slerp(TowerAndCannon.transform.rotation, lookAt, Time.deltaTime * 5);
-            GameObject.Find("TapLocationForFire").transform.position = FireHit.collider.gameObject.transform.position;
+            GameObject.Find("TapLocationForFire").transform.position = TowerAndCannon.transform.position + direction;
         }
 
         CheckingRighttargetAndFiring();
@@ -103,7 +103,7 @@ public class TempScript : MonoBehaviour {
 
         if (mouseClicks >= 1 && mouseClicks < 3)
         {
-            mouseTimer += Time.fixedDeltaTime;
+            mouseTimer += Time.unscaledDeltaTime;
 
             if (mouseClicks == 2)
             {

@@ -70,6 +70,7 @@ namespace UnityEngine
 		/// <summary>Runs one frame of the given length in seconds.</summary>
 		public static void Step (float seconds)
 		{
+			Time.unscaledDeltaTime = seconds;
 			Time.deltaTime = seconds * Time.timeScale;
 			now += Time.deltaTime;
 			frame++;

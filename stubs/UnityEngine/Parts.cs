@@ -9,7 +9,7 @@ namespace UnityEngine
 {
 	public static class Time
 	{
-		public static float deltaTime, timeScale = 1, fixedDeltaTime = 0.02f;
+		public static float deltaTime, unscaledDeltaTime, timeScale = 1;
 	}
 
 	public enum KeyCode { Escape }
