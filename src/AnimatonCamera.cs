@@ -210,11 +210,11 @@ public class AnimatonCamera : MonoBehaviour
 		GetComponent<Camera>().enabled = false;
 		GameObject.Find ("MainCamera").GetComponent<Camera>().enabled = true;
 		GameObject.Find ("LoadingLabel").GetComponent<TweenPosition> ().PlayForward ();
-		StartCoroutine (smallCoroutine ());
+		StartCoroutine (PlayWait ());
 		
 	}
 
-	IEnumerator smallCoroutine ()
+	IEnumerator PlayWait ()
 	{
 		yield return new WaitForSeconds (1);
 		for (int i = 0; i < mapSystem.Length; i++) {

@@ -6,12 +6,12 @@ public class BigWait : MonoBehaviour
 
 	public float timer;
 
-	int j;
+	int started;
     public VCAnalogJoystickNgui Joystick;
     public GameObject playerHealth;
 	void Awake ()
 	{
-		j = 0;
+		started = 0;
 		if (Application.loadedLevel == 2) {
 			timer = 10.0f;
 		} else if (Application.loadedLevel == 1) {
@@ -38,8 +38,8 @@ public class BigWait : MonoBehaviour
 		if (timer < 0.0f) {
             
 			
-			if (!audio.isPlaying && j == 0) {
-				j = 1;
+			if (!audio.isPlaying && started == 0) {
+				started = 1;
                 playerHealth.SetActive(true);
                 if(GameObject.Find("SecurityLight").GetComponent<AudioSource>())
                 GameObject.Find("SecurityLight").GetComponent<AudioSource>().Play();

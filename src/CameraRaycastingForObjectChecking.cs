@@ -5,8 +5,8 @@ public class CameraRaycastingForObjectChecking : MonoBehaviour
 
 	Ray ray;
 	RaycastHit cameraHit;
-	Material[] array;
-	Material[] array1;
+	Material[] hitMaterials;
+	Material[] lastHitMaterials;
 	float distance;
 	GameObject lastHit;
 	// Use this for initialization
@@ -26,9 +26,9 @@ public class CameraRaycastingForObjectChecking : MonoBehaviour
 					distance = Vector3.Distance (Camera.main.transform.position, cameraHit.point);
 					if (distance < 80.0f) {
 						if (cameraHit.transform.gameObject.renderer) {
-							array = cameraHit.transform.gameObject.renderer.materials;
-							for (int i = 0; i < array.Length; i++) {
-								array [i].color = new Color (0, 0, 0, 0.2f);
+							hitMaterials = cameraHit.transform.gameObject.renderer.materials;
+							for (int i = 0; i < hitMaterials.Length; i++) {
+								hitMaterials [i].color = new Color (0, 0, 0, 0.2f);
 							}
 						}
 					}
@@ -38,9 +38,9 @@ public class CameraRaycastingForObjectChecking : MonoBehaviour
 		if (lastHit) {
 			distance = Vector3.Distance (Camera.main.transform.position, lastHit.transform.position);
 			if (distance > 40.0f && lastHit.renderer) {
-				array1 = lastHit.transform.gameObject.renderer.materials;
-				for (int i = 0; i < array1.Length; i++) {
-					array1 [i].color = new Color (0, 0, 0, 1);
+				lastHitMaterials = lastHit.renderer.materials;
+				for (int i = 0; i < lastHitMaterials.Length; i++) {
+					lastHitMaterials [i].color = new Color (0, 0, 0, 1);
 				}
 			}
 		}

@@ -2,13 +2,13 @@ using UnityEngine;
 
 public class PlayerFastRockets : MonoBehaviour {
 
-    private int i;
+    private int arrived;
 
     private Vector3 Target;
 
     void Start()
     {
-        i = 0;
+        arrived = 0;
         if (GameObject.FindGameObjectWithTag("PlayerTank"))
         {
             Target = GameObject.FindGameObjectWithTag("PlayerTank").GetComponent<TempScript>().FireHit.point;
@@ -27,9 +27,9 @@ public class PlayerFastRockets : MonoBehaviour {
             {
                 if (Mathf.RoundToInt(transform.position.y) == Mathf.RoundToInt(Target.y))
                 {
-                    if (Mathf.RoundToInt(transform.position.z) == Mathf.RoundToInt(Target.z) && i == 0)          //used Mathf.RoundToInt as the position would not be the same exactly and might have more values behind decimals so we round to whole no's
+                    if (Mathf.RoundToInt(transform.position.z) == Mathf.RoundToInt(Target.z) && arrived == 0)          //used Mathf.RoundToInt as the position would not be the same exactly and might have more values behind decimals so we round to whole no's
                     {
-                        i++;
+                        arrived++;
                         GameObject TargetObject = GameObject.CreatePrimitive(PrimitiveType.Sphere);      //this object destruction is the final call and will be done when destination is reached, if you put it mid raycast, we get weird results not tested thoroughly
                         //we just create and destroy it, tried Destroy(GameObject) merthod on the current missile object, but it does not work, so too tired to find a better method
                         TargetObject.transform.position = this.gameObject.transform.position;

@@ -5,7 +5,7 @@ public class SecurityLight : MonoBehaviour
 {
 	public GameObject alertSolider;
 	public bool playerinSight;
-    Vector3 player;
+    Vector3 playerPosition;
     int count=0;
     public GameObject[] projectors;
 	public Vector3 level1Position;
@@ -16,7 +16,7 @@ public class SecurityLight : MonoBehaviour
 		count = 0;
         if (GameObject.FindGameObjectWithTag("Player"))
         {
-        player = GameObject.FindGameObjectWithTag("Player").GetComponent<Transform>().position;
+        playerPosition = GameObject.FindGameObjectWithTag("Player").GetComponent<Transform>().position;
         }
 		playerinSight = false;
 	}
@@ -29,8 +29,8 @@ public class SecurityLight : MonoBehaviour
             {
                 count++;
                 timer = 5.0f;
-                player = GameObject.FindGameObjectWithTag("Player").GetComponent<Transform>().position;
-                Instantiate(alertSolider, new Vector3(Random.Range(player.x-200, player.x + 200), player.y, Random.Range(player.z-300, player.z - 100)), Quaternion.identity);
+                playerPosition = GameObject.FindGameObjectWithTag("Player").GetComponent<Transform>().position;
+                Instantiate(alertSolider, new Vector3(Random.Range(playerPosition.x-200, playerPosition.x + 200), playerPosition.y, Random.Range(playerPosition.z-300, playerPosition.z - 100)), Quaternion.identity);
             }
         }
 		if (Application.loadedLevel == 1 && playerinSight && count <= 4) {
@@ -38,7 +38,7 @@ public class SecurityLight : MonoBehaviour
 			if (timer < 0.0f) {
 				count++;
 				timer = 5.0f;
-				player = GameObject.FindGameObjectWithTag("Player").GetComponent<Transform>().position;
+				playerPosition = GameObject.FindGameObjectWithTag("Player").GetComponent<Transform>().position;
 				Instantiate (alertSolider, level1Position, Quaternion.identity);
 			}
 		}

@@ -5,12 +5,12 @@ public class VehicleBulletMove : MonoBehaviour
 
 
 	public Vector3 PlayerPosition;
-	int i;
+	int roll;
 
 	void Awake ()
 	{
-		i = Random.Range (1, 5);
-		if (i == 3 || i == 2) {
+		roll = Random.Range (1, 5);
+		if (roll == 3 || roll == 2) {
 			Destroy (gameObject);
 				
 		}

@@ -3,7 +3,7 @@ using UnityEngine;
 public class randomAnimationOfSoildierForMainMenu : MonoBehaviour {
   public AnimationClip[] clip;
   private float timer = 5;
-  int i = 0;
+  int clipIndex = 0;
 	// Use this for initialization
 	void Start () {
        timer = 5;
@@ -15,13 +15,13 @@ public class randomAnimationOfSoildierForMainMenu : MonoBehaviour {
         if(timer < 0)
         {
             timer = 5;
-            i++;
-            if(i == 24)
+            clipIndex++;
+            if(clipIndex == 24)
             {
-                i = 0;
+                clipIndex = 0;
             }
         }
-        animation.clip = clip[i];
+        animation.clip = clip[clipIndex];
          animation.Play();
 	}
 }
