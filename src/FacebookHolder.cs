@@ -49,8 +49,6 @@ public class FacebookHolder : MonoBehaviour
 		
 			
 			
-		FacebookDelegate callback = LogCallback;
-
 		string feedUrl = "https://play.google.com/store/apps/details?id=com.beltanor.urban.commando.tank.war&hl=en";
 		
 		FB.Feed (
@@ -58,7 +56,7 @@ public class FacebookHolder : MonoBehaviour
 				linkName: "Play it", 
 				picture: "https://share.example/picture.png",
 				link: feedUrl,
-				callback: callback);
+				callback: LogCallback);
 	}
     
 	void LogCallback (FBResult response)

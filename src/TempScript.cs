@@ -24,8 +24,6 @@ public class TempScript : MonoBehaviour {
     public GameObject TowerAndCannon;
     public GameObject OnlyCannon;
 
-    private Quaternion DirectionTemp;
-
     private Vector3 direction;
     private Quaternion lookAt;
 
@@ -84,7 +82,6 @@ public class TempScript : MonoBehaviour {
             }
             
             lookAt = Quaternion.LookRotation(direction);
-            DirectionTemp = lookAt;
             lookAt.x = 0;
             lookAt.z = 0;
             TowerAndCannon.transform.rotation = Quaternion.Slerp(TowerAndCannon.transform.rotation, lookAt, Time.deltaTime * 5);
@@ -151,8 +148,6 @@ public class TempScript : MonoBehaviour {
 
         if (Physics.Raycast(ray, out TargetCheckRaycastHit))
         {
-            Vector3 fwd = transform.TransformDirection(Vector3.forward);
-
             if (isFireHitClicked && (TargetCheckRaycastHit.collider) && (FireHit.transform.gameObject == TargetCheckRaycastHit.transform.gameObject) && (TargetCheckRaycastHit.transform.gameObject.tag == "Enemy")
                 && (Vector3.Distance(this.gameObject.transform.position,TargetCheckRaycastHit.transform.gameObject.transform.position) < distanceCheck))            
             {

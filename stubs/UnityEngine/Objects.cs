@@ -165,7 +165,6 @@ namespace UnityEngine
 		public Vector3 forward => rotation * Vector3.forward;
 		public Vector3 right => rotation * Vector3.right;
 		public Vector3 up => rotation * Vector3.up;
-		public Vector3 TransformDirection (Vector3 direction) => rotation * direction;
 		public void Rotate (Vector3 eulerAngles) => localRotation = localRotation * Quaternion.Euler (eulerAngles);
 		public void Rotate (float x, float y, float z) => Rotate (new Vector3 (x, y, z));
 	}
